@@ -26,7 +26,8 @@ public static class Game
 		var repellingWell = Engine.Prefab(new GameObject("GravityRepellingWell"));
 		Add<GravityRepell>(repellingWell, g => { g.pushRadius = 3; g.pushForce = 1000; });
 
-		var camera = Place(new GameObject("Main Camera") { tag = "MainCamera" }, 0, 1);
+		var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+		camera.transform.position = new Vector3(0, 1, -10);
 		camera.AddComponent<Camera>().orthographicSize = 5;
 		Box(Place(new GameObject("GravityPlane"), 0, 0), 200, 200, 0.1f).isTrigger = true;
 
@@ -63,6 +64,7 @@ public static class Game
 		Add<UpdatePlayerHealth>(new GameObject("HealthText"), u => { u.healthText = u.gameObject.AddComponent<Text>(); u.stats = stats; });
 		Add<UpdatePlayerMatter>(new GameObject("MatterText"), u => { u.matterText = u.gameObject.AddComponent<Text>(); u.stats = stats; });
 		var areaControls = new GameObject("AreaControls");
+		areaControls.SetActive(false);
 		var dropdown = areaControls.AddComponent<Dropdown>();
 		Add<AreaControls>(areaControls, a =>
 		{
