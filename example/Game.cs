@@ -26,9 +26,6 @@ public static class Game
 		var repellingWell = Engine.Prefab(new GameObject("GravityRepellingWell"));
 		Add<GravityRepell>(repellingWell, g => { g.pushRadius = 3; g.pushForce = 1000; });
 
-		var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-		camera.transform.position = new Vector3(0, 1, -10);
-		camera.AddComponent<Camera>().orthographicSize = 5;
 		Box(Place(new GameObject("GravityPlane"), 0, 0), 200, 200, 0.1f).isTrigger = true;
 
 		var player = Place(new GameObject("Player") { tag = "Player" }, 0, 0);
@@ -48,6 +45,10 @@ public static class Game
 		Add<CollectMatter>(player, c => { c.matter = matter; c.stats = stats; });
 		Add<AttractMatter>(player, a => { a.atractRadius = 2; a.atractForce = 500; a.Matter = matter; });
 		Add<CollisionDamage>(player, c => { c.stats = stats; c.damageThreshold = 4; });
+		// After the player, so that the camera's Update sees where the player walked this frame
+		var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+		camera.transform.position = new Vector3(0, 1, -10);
+		camera.AddComponent<Camera>().orthographicSize = 5;
 		Add<CameraFollowPlayer>(camera, c => { c.player = player.transform; c.offSet = -10; c.yOffset = 1; });
 
 		Box(Place(new GameObject("Wall"), -8, 0), 1, 20, 1);

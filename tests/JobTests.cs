@@ -48,6 +48,9 @@ public class JobTests
 		Assert.Equal("5", Shown("WellSizeText"));
 		Type(Enumerable.Repeat("scroll down", 20).ToArray());
 		Assert.Equal("0.5", Shown("WellSizeText"));
+		// a notch in a frame without a fixed step counts too
+		Type("press escape", "scroll up", "press escape");
+		Assert.Equal("1", Shown("WellSizeText"));
 	}
 
 	[Fact]
@@ -66,6 +69,9 @@ public class JobTests
 		Type("press alpha2", "click 700 480");
 		Assert.Single(All("GravityRepellingWell(Clone)"));
 		Assert.Empty(All("GravityWell(Clone)"));
+		// a tool picked in a frame without a fixed step holds; a click while paused makes no well
+		Type("press escape", "press alpha1", "click 100 480", "press escape", "click 100 480");
+		Assert.Single(All("GravityWell(Clone)"));
 	}
 
 	[Theory]
@@ -147,8 +153,9 @@ public class JobTests
 	[Fact]
 	public void AnEnemyFlungIntoThePlayerCostsCollisionDamage()
 	{
+		// it hits at 9 a second: 9 - 4 over the threshold, and 1 for the touch
 		Type("press alpha2", "click 700 240", "wait 45");
-		Assert.Equal("5", Shown("HealthText"));
+		Assert.Equal("4", Shown("HealthText"));
 	}
 
 	[Fact]

@@ -20,7 +20,7 @@ public class CollisionDamage : MonoBehaviour
 
     void CalculateFallDamage()
     {
-        fallDamage = damageThreshold - rb.velocity.magnitude;
+        fallDamage = damageThreshold - curVelocity;
         fallDamage = Mathf.Abs(fallDamage);
         doDamage = Mathf.RoundToInt(fallDamage);
     }
@@ -29,6 +29,7 @@ public class CollisionDamage : MonoBehaviour
     {
         if (col.relativeVelocity.magnitude >= damageThreshold)
         {
+            curVelocity = col.relativeVelocity.magnitude;
             CalculateFallDamage();  
             stats.health -= doDamage;
         }

@@ -18,7 +18,7 @@ public class WellInfo : MonoBehaviour
     //this is a variable that references the well size text
     public Text wellSizeText;
 
-    void FixedUpdate()
+    void Update()
     {
         //This sets the scroll float variable to the mouse scroll wheel
         scroll = Input.GetAxisRaw("Mouse ScrollWheel");

@@ -11,7 +11,7 @@ public class PlayerController : MonoBehaviour
     public CreateGravityRepellingWell createGRW;
     private int currentTool = 1;
 
-	void FixedUpdate ()
+	void Update ()
 	{
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
@@ -26,7 +26,7 @@ public class PlayerController : MonoBehaviour
             currentTool = 3;
         }
 
-		if (Input.GetMouseButtonDown (0)) {
+		if (Input.GetMouseButtonDown (0) && Time.timeScale > 0) {
 			if (currentTool == 1)
             {
                 createGW.CreateGW();
