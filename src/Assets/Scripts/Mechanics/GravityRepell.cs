@@ -59,7 +59,7 @@ public class GravityRepell : MonoBehaviour
         foreach (Collider coll in Physics.OverlapSphere(transform.position, pushRadius * size))
         {
             //This is a vector3 variable pointing from the object to the center. Just calculates the distance and direction
-            Vector3 pushDirection = transform.position - coll.transform.position;
+            Vector3 centerDirection = transform.position - coll.transform.position;
             //This is a variable we use so that the further the detected object is from the well, the weaker the push
             float distance = Vector3.Distance(coll.transform.position, transform.position);
             //The square root of the distance softens the falloff
@@ -70,7 +70,7 @@ public class GravityRepell : MonoBehaviour
             {
                 //The detected objects are going to have a force applied to them based on the distance from the well. The bigger the well, the stronger
                 //the force pushing the objects away from it. The closer they are to the well, the stronger the push.
-                coll.GetComponent<Rigidbody>().AddForce(-pushDirection.normalized * (pushForce / distance) * size * Time.fixedDeltaTime);
+                coll.GetComponent<Rigidbody>().AddForce(-centerDirection.normalized * (pushForce / distance) * size * Time.fixedDeltaTime);
             }
         }
     }
